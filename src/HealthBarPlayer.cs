@@ -140,14 +140,14 @@ public class HealthBarPlayer : MonoBehaviour
     }
     public void addHealth(int hea)
     {
-        // Healing caps at 100, not at maxhealth.
-        if (healthCurrent + hea < 100)
+        // Healing caps at maxhealth.
+        if (healthCurrent + hea < maxhealth)
         {
             healthCurrent = healthCurrent + hea;
         }
         else
         {
-            healthCurrent = 100;
+            healthCurrent = maxhealth;
         }
         updateCountHealth();
     }

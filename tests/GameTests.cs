@@ -216,7 +216,7 @@ public class GameTests
     }
 
     [Fact]
-    public void KillExperienceLevelsUpAndHealingAdds()
+    public void KillExperienceLevelsUpAndHealingStopsAtTheRaisedMaximum()
     {
         Engine.Run(0.1f);
         level.maxExperienceLevel = 10;
@@ -227,6 +227,8 @@ public class GameTests
         healthPlayer.attacked(30);
         healthPlayer.addHealth(10);
         Assert.Equal(100, healthPlayer.healthCurrent);
+        healthPlayer.addHealth(50);
+        Assert.Equal(120, healthPlayer.healthCurrent);
     }
 
     [Fact]
