@@ -30,7 +30,7 @@ public class HealthBarEnemy : MonoBehaviour
     {
         // The bar shrinks from its right end: the previous offset is added back, then the new one
         // subtracted. With MaxPosition 2 and ratio 0.75 it shifts left by 0.5.
-        ratio = (float)healthCurrent / (float)maxhealth;
+        ratio = (float)healthCurrent / maxhealth;
         scaleCurrent = ratio * MaxScale;
         Vector3 currentPosition = transform.position;
         currentPosition.x = currentPosition.x + xPositionCurrentOld;

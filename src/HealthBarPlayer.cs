@@ -37,7 +37,7 @@ public class HealthBarPlayer : MonoBehaviour
     }
     public void updateCountHealth()
     {
-        ratio = (float)healthCurrent / (float)maxhealth;
+        ratio = (float)healthCurrent / maxhealth;
         scaleCurrent = ratio * MaxScale;
         Vector3 currentPosition = transform.position;
         currentPosition.x = currentPosition.x + xPositionCurrentOld;
@@ -53,7 +53,7 @@ public class HealthBarPlayer : MonoBehaviour
     /// </summary>
     public void updateOnly()
     {
-        ratio = (float)healthCurrent / (float)maxhealth;
+        ratio = (float)healthCurrent / maxhealth;
         scaleCurrent = ratio * MaxScale;
         Vector3 currentPosition = transform.position;
         currentPosition.x = currentPosition.x + xPositionCurrentOld;

@@ -34,7 +34,7 @@ public class HealthBarSofm : MonoBehaviour {
 	
     public void updateCountHealth()
     {
-        ratio = (float)healthCurrent / (float)maxhealth;
+        ratio = (float)healthCurrent / maxhealth;
         scaleCurrent = ratio * MaxScale;
         Vector3 currentPosition = transform.position;
         currentPosition.x = currentPosition.x + xPositionCurrentOld;
