@@ -23,25 +23,25 @@ public class BulletSofm : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            int dameuu = 0;
+            int damage = 0;
             // Damage bands by round: below 8 deals dame-10, below 12 deals dame, below 25 deals
-            // dame+20; from round 25 on dameuu stays 0. With dame 30: 20, 30, 50.
+            // dame+20; from round 25 on damage stays 0. With dame 30: 20, 30, 50.
             if (player.arrayEnemy.indexRound < 8)
             {
-                dameuu = dame - 10;
+                damage = dame - 10;
             }
             else
                 if (player.arrayEnemy.indexRound < 12)
                 {
-                    dameuu = dame;
+                    damage = dame;
                 }
                 else
                     if (player.arrayEnemy.indexRound < 25)
                     {
-                        dameuu = dame + 20;
+                        damage = dame + 20;
                     }
 
-            player.healthBar.attacked(dameuu);
+            player.healthBar.attacked(damage);
 
             player.SofmActtacked();
             GetComponent<Rigidbody2D>().velocity = Vector2.zero;

@@ -74,8 +74,8 @@ public class HealthBarPlayer : MonoBehaviour
             if (ratioDefender > 0)
             {
                 // ratioDefender is a percentage: with 5 a hit of 30 becomes 28.5, truncated to 28.
-                float f = (float)ratioDefender / 100;
-                float damNew = dam * (1 - f);
+                float defense = (float)ratioDefender / 100;
+                float damNew = dam * (1 - defense);
                 healthCurrent = healthCurrent - (int)damNew;
             }
             else
@@ -138,12 +138,12 @@ public class HealthBarPlayer : MonoBehaviour
         }
 
     }
-    public void addHealth(int hea)
+    public void addHealth(int health)
     {
         // Healing caps at maxhealth.
-        if (healthCurrent + hea < maxhealth)
+        if (healthCurrent + health < maxhealth)
         {
-            healthCurrent = healthCurrent + hea;
+            healthCurrent = healthCurrent + health;
         }
         else
         {
@@ -180,11 +180,11 @@ public class HealthBarPlayer : MonoBehaviour
     {
         reset();
         player.reSetPlayer();
-        Vector3 idPoint = bgMg.blurBackground[bgMg.indexBlurBg].transform.position;
+        Vector3 bgPosition = bgMg.blurBackground[bgMg.indexBlurBg].transform.position;
 
 
         // The player respawns 500 units below the current background point.
-        player.transform.position = new Vector3(idPoint.x, idPoint.y - 500, idPoint.z);
+        player.transform.position = new Vector3(bgPosition.x, bgPosition.y - 500, bgPosition.z);
 
         itemMg.reset();
         bgMg.HideNextDoor();
