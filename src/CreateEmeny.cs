@@ -159,8 +159,7 @@ public class CreateEmeny : MonoBehaviour
                         {
 
                             arrayEnemy.enemyList[i].gameObject.SetActive(true);
-                            int IDE = Random.Range(minID, maxID);
-                            arrayEnemy.enemyList[i].setIDEnemy(IDE);
+                            arrayEnemy.enemyList[i].setIDEnemy(Random.Range(minID, maxID));
                             arrayEnemy.enemyList[i].transform.position = transform.position;
                             arrayEnemy.enemyList[i].GetComponent<Collider2D>().enabled = true;
                             // Random.Range(1, timeCreate) is the float overload here, giving a
@@ -185,11 +184,9 @@ public class CreateEmeny : MonoBehaviour
                         {
 
                             arrayEnemy.enemyList[i + 6].gameObject.SetActive(true);
-                            int IDE = Random.Range(minID, maxID);
-
                             arrayEnemy.enemyList[i + 6].transform.position = transform.position;
                             arrayEnemy.enemyList[i + 6].GetComponent<Collider2D>().enabled = true;
-                            arrayEnemy.enemyList[i + 6].setIDEnemy(IDE);
+                            arrayEnemy.enemyList[i + 6].setIDEnemy(Random.Range(minID, maxID));
                             yield return new WaitForSeconds(Random.Range(1, timeCreate));
                         }
                         for (int i = numberEnemy + 6; i < 12; i++)
@@ -207,11 +204,9 @@ public class CreateEmeny : MonoBehaviour
                         {
 
                             arrayEnemy.enemyList[i + 12].gameObject.SetActive(true);
-                            int IDE = Random.Range(minID, maxID);
-
                             arrayEnemy.enemyList[i + 12].transform.position = transform.position;
                             arrayEnemy.enemyList[i + 12].GetComponent<Collider2D>().enabled = true;
-                            arrayEnemy.enemyList[i + 12].setIDEnemy(IDE);
+                            arrayEnemy.enemyList[i + 12].setIDEnemy(Random.Range(minID, maxID));
                             yield return new WaitForSeconds(Random.Range(1, timeCreate));
                         }
                         for (int i = numberEnemy + 12; i < 19; i++)
