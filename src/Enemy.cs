@@ -3,7 +3,7 @@ using UnityEngine;
 public class Enemy : MonoBehaviour
 {
     public int ID;
-    public bool iSDea;
+    public bool isDead;
     public SpriteRenderer spriteR;
     public HealthBarEnemy healthBar;
     public Level level;
@@ -14,7 +14,7 @@ public class Enemy : MonoBehaviour
     public void setIDEnemy(int id)
     {
         ID = id;
-        iSDea = false;
+        isDead = false;
         // A pooled enemy may still be fading out from its last death; that fade would hide it.
         healthBar.StopAllCoroutines();
         spriteR.sprite = sprites[ID];

@@ -56,7 +56,7 @@ public class HealthBarEnemy : MonoBehaviour
         if (healthCurrent == 0)
         {
             enemy.StopAllCoroutines();
-            enemy.iSDea = true;
+            enemy.isDead = true;
             enemy.giveExperience();
             arrayEnemy.enemyDie();
             // The fade calls SetActive(false) at the end, so this object has to stay active until

@@ -64,7 +64,7 @@ public class HealthBarSofm : MonoBehaviour {
             {
                 GetComponent<SpriteRenderer>().color = colorBasic;
                 enemy.StopAllCoroutines();
-                enemy.iSDea = true;
+                enemy.isDead = true;
                 enemy.giveExperience();
                 arrayEnemy.enemyDie();
                 StartCoroutine("hideEnemy");

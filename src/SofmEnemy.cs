@@ -7,7 +7,7 @@ using System.Collections;
 public class SofmEnemy : MonoBehaviour
 {
     public HealthBarSofm healthBar;
-    public bool iSDea;
+    public bool isDead;
     public int ID;
     public SpriteRenderer spriteR;
     public PlayerTank player;
@@ -18,7 +18,7 @@ public class SofmEnemy : MonoBehaviour
     public void setIDEnemy(int id)
     {
         ID = id;
-        iSDea = false;
+        isDead = false;
         StartCoroutine("shooting");
     }
     public IEnumerator shooting()

@@ -31,7 +31,7 @@ public class GameTests
 
     void KillEveryEnemy()
     {
-        foreach (var enemy in arrayEnemy.enemyList.Where(e => e.gameObject.activeSelf && !e.iSDea))
+        foreach (var enemy in arrayEnemy.enemyList.Where(e => e.gameObject.activeSelf && !e.isDead))
             enemy.healthBar.attacked(1000);
     }
 
@@ -101,7 +101,7 @@ public class GameTests
         Assert.True(Find<SoundManage>().sounds[4].isPlaying);
 
         enemy.healthBar.attacked(100);
-        Assert.True(enemy.iSDea);
+        Assert.True(enemy.isDead);
         Assert.Equal(10, level.score);
         Assert.Equal(2, arrayEnemy.numberCurrent);
         Assert.False(enemy.GetComponent<Collider2D>().enabled);
@@ -127,7 +127,7 @@ public class GameTests
         Assert.True(sofm.gameObject.activeSelf);
         Assert.Equal(sofm.healthBar.colorTarget, sofm.healthBar.GetComponent<SpriteRenderer>().color);
         sofm.healthBar.attacked(100);
-        Assert.True(sofm.iSDea);
+        Assert.True(sofm.isDead);
         Engine.Run(1);
         Assert.False(sofm.gameObject.activeSelf);
         Assert.Equal(100, healthPlayer.healthCurrent);
